@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public enum AnimationType {Tap, Swipe, Hold, Point};

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class Cloud : ParallaxScroll {
+
+	
+	// Update is called once per frame
+    public float verticalMovementFactor;
+	new void Update () {
+        base.Update();
+        transform.localPosition =
+            new Vector3(transform.localPosition.x, Mathf.Sin(Time.time) * verticalMovementFactor, transform.localPosition.z);
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class HighScore : MonoBehaviour {
+	
+	public string levelName;
+	// Use this for initialization
+	void Start () {
+        guiText.text = PlayerData.GetLevelBestScore(levelName).ToString();
+	}
+	
+}

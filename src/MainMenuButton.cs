@@ -1,0 +1,34 @@
+using UnityEngine;
+
+public class MainMenuButton : MonoBehaviour
+{
+    public Texture hoverTexture;
+    public string messageToSend;
+    public GameObject menuCommander;
+    private Texture originalTexture;
+
+    void Start()
+    {
+        originalTexture = guiTexture.texture;
+    }
+
+    void Update()
+    {
+        if (guiTexture.HitTest(GestureHandler.gesturePosition))
+        {
+            if ((Texture) hoverTexture != null)
+                guiTexture.texture = hoverTexture;
+
+            if (GestureHandler.gestureState == GestureState.Completed)
+            {
+                menuCommander.SendMessage(messageToSend);
+            }
+
+        }
+        else
+        {
+            if ((Texture)hoverTexture != null)
+                guiTexture.texture = originalTexture;
+        }
+    }
+}

@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public enum NukeRating {Bronze, Silver, Gold, MeltDown};
