@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class Cloud : ParallaxScroll {
+public class Cloud : SceneItem {
 
 	
 	// Update is called once per frame

@@ -41,6 +41,12 @@ public class PlasmaBeamEnd: MonoBehaviour
 	
 	void SendMessagesToTargets()
 	{
+		foreach(GameObject target in targetsFound)
+		{
+			if(target)
+				target.SendMessage("AddDamage", damage);
+		}
+		targetsFound.Clear();
 	}
 
 		

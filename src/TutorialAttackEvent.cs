@@ -30,7 +30,7 @@ public class TutorialAttackEvent : AttackEvent
                 displayTexture = threeTap;
                 Hand.anim = AnimationType.Tap;
                 break;
-            case "Tank":
+            case "TutTank":
                 displayTexture = stompTap;
                 Hand.anim = AnimationType.Tap;
                 break;
