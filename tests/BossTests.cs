@@ -132,6 +132,12 @@ public class BossTests
 	{
 		Play.Load("Tutorial");
 		Play.Wait(2.1f);
+		for (int i = 0; i < 8; i++) Player.SendMessage("AddEnergy", 12.5f);
+		Host.Step(Program.Frame);
+		Assert.Equal(0f, Time.timeScale);
+		Play.ClickButton("Beam ready");
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Null(GameObject.Find("BeamReadyTrigger"));
 		GameObject.Find("BossAhead").transform.position = new Vector3(-3, 0, 0);
 		Play.Wait(0.2f);
 		GameObject trigger = GameObject.Find("TutorialBosstrigger");
