@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class LoadingCheck : MonoBehaviour
 {
-    private static GameObject instance;
+    private GameObject instance;
     public GameObject loading;
 
     // Use this for initialization

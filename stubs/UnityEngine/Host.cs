@@ -42,7 +42,7 @@ namespace UnityEngine
 			PlayerPrefs.DeleteAll();
 			Time.time = Time.realtimeSinceStartup = 0; Time.timeScale = 1; Time.deltaTime = 0;
 			Application.loadedLevel = pendingLevel = -1; Application.loadedLevelName = "";
-			Input.Clear(); Input.held = false; Input.heldButtons.Clear();
+			Input.Clear(); Input.held = false;
 			quitRequested = false; fixedTime = 0;
 		}
 
@@ -51,7 +51,6 @@ namespace UnityEngine
 		public static void Move(Vector2 p) { Input.mousePosition = p; }
 		public static void Release() { Input.held = false; Input.up = true; }
 		public static void PressButton(string button) { Input.buttons.Add(button); }
-		public static void HoldButton(string button, bool held) { if (held) Input.heldButtons.Add(button); else Input.heldButtons.Remove(button); }
 		public static void PressKey(KeyCode key) { Input.keys.Add(key); }
 		public static void PauseApplication()
 		{
@@ -345,7 +344,7 @@ namespace UnityEngine
 	public static class Input
 	{
 		internal static bool held, down, up;
-		internal static readonly HashSet<string> buttons = new HashSet<string>(), heldButtons = new HashSet<string>();
+		internal static readonly HashSet<string> buttons = new HashSet<string>();
 		internal static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
 		internal static void Clear() { down = up = false; buttons.Clear(); keys.Clear(); }
 
@@ -358,7 +357,7 @@ namespace UnityEngine
 		{
 			return new Touch { position = mousePosition, phase = down ? TouchPhase.Began : up ? TouchPhase.Ended : TouchPhase.Moved };
 		}
-		public static bool GetButton(string name) { return buttons.Contains(name) || heldButtons.Contains(name); }
+		public static bool GetButton(string name) { return buttons.Contains(name); }
 		public static bool GetButtonDown(string name) { return buttons.Contains(name); }
 		public static bool GetKeyDown(KeyCode key) { return keys.Contains(key); }
 	}
