@@ -214,7 +214,9 @@ public static class Scenes
 		GameObject boss = Make("Boss", 2, 0);
 		Add<SpriteRenderer>(boss);
 		Add<Animator>(boss);
-		Add<HealthAndShield>(boss).maxHealth = 60;
+		HealthAndShield bossHealth = Add<HealthAndShield>(boss);
+		bossHealth.maxHealth = 60;
+		bossHealth.maxShield = 20;
 		BossFight fight = Add<BossFight>(boss);
 		fight.attackEvent = attackEvent;
 		fight.nextLevelIndex = nextLevelIndex;
@@ -251,7 +253,9 @@ public static class Scenes
 		player.tag = "Player";
 		player.layer = 8;
 		Add<SpriteRenderer>(player);
-		Add<Animator>(player).runtimeAnimatorController = new RuntimeAnimatorController { name = "Level" };
+		Animator animator = Add<Animator>(player);
+		animator.runtimeAnimatorController = new RuntimeAnimatorController { name = "Level" };
+		animator.stateLengths["Idle"] = animator.stateLengths["Punch"] = 0.4f;
 		Add<Rigidbody2D>(player).gravityScale = 0;
 		Add<Collider2D>(player).size = new Vector2(1.5f, 2);
 		HealthAndShield health = Add<HealthAndShield>(player);
@@ -528,6 +532,10 @@ public static class Scenes
 		bar.barLeftPercent = left;
 		bar.barWidthPercent = 0.05f;
 		bar.barHeightPercent = 0.5f;
+		bar.overlayLeftPercent = left;
+		bar.overlayTopPercent = 0.35f;
+		bar.overlayWidthPercentage = 0.05f;
+		bar.overlayHeightPercentage = 0.5f;
 	}
 
 	static GameObject Basics(float cameraX)

@@ -33,6 +33,7 @@ public class BossTests
 		AttackEvent counter = Play.WaitFor("AttackEvent(Clone)", 2).GetComponent<AttackEvent>();
 		Assert.Equal(AttackType.Counter, counter.attackType);
 		boss.currentHealth = 20;
+		boss.currentShield = 0;
 		Play.Tap(counter.gameObject);
 		Assert.Equal("Damage", Play.Find<Animator>("Boss").currentState);
 		Play.Wait(0.5f);
