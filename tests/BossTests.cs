@@ -3,9 +3,8 @@ using Xunit;
 
 public class BossTests
 {
-	static GameObject Player { get { return GameObject.Find("Player"); } }
 
-	// A boss scene is played after its level, which hands on the Player.
+	// A boss scene is played after its level, which hands on the Play.Player.
 	static void LoadBoss(string level)
 	{
 		Play.Load(level);
@@ -19,7 +18,7 @@ public class BossTests
 	public void DefendingBlocksTheBlowAndTheCounterPunchesTheBoss()
 	{
 		LoadBoss("Dublin");
-		HealthAndShield player = Player.GetComponent<HealthAndShield>(), boss = GameObject.Find("Boss").GetComponent<HealthAndShield>();
+		HealthAndShield player = Play.Player.GetComponent<HealthAndShield>(), boss = GameObject.Find("Boss").GetComponent<HealthAndShield>();
 		Play.Wait(1.1f);
 		Assert.Equal(2, GameObject.FindGameObjectsWithTag("VertHealth").Length);
 		AttackEvent defend = Play.WaitFor("AttackEvent(Clone)", 3).GetComponent<AttackEvent>();
@@ -58,7 +57,7 @@ public class BossTests
 		Assert.Equal("ContinueHover", Play.Find<GUITexture>("Continue").texture.name);
 		Play.Wait(1.5f);
 		Assert.Equal("Credits", Application.loadedLevelName);
-		Assert.Null(Player);
+		Assert.Null(Play.Player);
 		Play.ClickText("MenuButton");
 		Host.Step(Program.Frame);
 		Assert.Equal("Menu", Application.loadedLevelName);
@@ -69,7 +68,7 @@ public class BossTests
 		Play.ClickText("Quit");
 		Host.Step(Program.Frame);
 		Assert.Equal("Menu", Application.loadedLevelName);
-		Assert.Null(Player);
+		Assert.Null(Play.Player);
 	}
 
 	[Fact]
@@ -133,7 +132,7 @@ public class BossTests
 	{
 		Play.Load("Tutorial");
 		Play.Wait(2.1f);
-		for (int i = 0; i < 8; i++) Player.SendMessage("AddEnergy", 12.5f);
+		for (int i = 0; i < 8; i++) Play.Player.SendMessage("AddEnergy", 12.5f);
 		Host.Step(Program.Frame);
 		Assert.Equal(0f, Time.timeScale);
 		Play.ClickButton("Beam ready");

@@ -4,9 +4,7 @@ using Xunit;
 
 public class CombatTests
 {
-	static GameObject Player { get { return GameObject.Find("Player"); } }
-	static HealthAndShield PlayerHealth { get { return Player.GetComponent<HealthAndShield>(); } }
-	static float Total { get { return PlayerHealth.currentHealth + PlayerHealth.currentShield; } }
+	static float Total { get { return Play.PlayerHealth.currentHealth + Play.PlayerHealth.currentShield; } }
 
 	[Fact]
 	public void GunsAimFireReloadAndStopWithTheirOwner()
@@ -21,7 +19,7 @@ public class CombatTests
 		Assert.InRange(cannon.transform.rotation.eulerAngles.z, 175f, 185f);
 		Play.Wait(1.2f);
 		Assert.Equal(145f, Total);
-		Assert.Equal("Hit", Player.GetComponent<Animator>().currentState);
+		Assert.Equal("Hit", Play.Player.GetComponent<Animator>().currentState);
 		Assert.Equal(0, Play.Count("Bullet(Clone)"));
 
 		cannon.bullet.GetComponent<Bullet>().hitChance = 0;
@@ -78,13 +76,13 @@ public class CombatTests
 		GameObject beam = GameObject.Find("PlasmaBeam(Clone)");
 		Assert.NotNull(beam);
 		Assert.Equal(PlayerState.Slowed, PlayerControl.playerState);
-		Assert.Equal(0.5f, Player.GetComponent<Animator>().speed);
+		Assert.Equal(0.5f, Play.Player.GetComponent<Animator>().speed);
 		Assert.Equal(0.5f, GlobalSettings.scrollSpeed);
 		Assert.Equal(137f, Total);
 		Play.Wait(1);
 		Assert.False(beam.activeSelf);
 		Assert.Equal(PlayerState.Walking, PlayerControl.playerState);
-		Assert.Equal(1f, Player.GetComponent<Animator>().speed);
+		Assert.Equal(1f, Play.Player.GetComponent<Animator>().speed);
 		Play.Wait(2.2f);
 		Assert.True(beam.activeSelf);
 	}
@@ -94,8 +92,8 @@ public class CombatTests
 	{
 		Play.LoadEmptyLevel();
 		PlayerHealthGUI bars = Play.Find<PlayerHealthGUI>("PlayerHealthGUI");
-		for (int i = 0; i < 8; i++) Player.SendMessage("AddEnergy", 12.5f);
-		Assert.Equal(100f, Player.GetComponent<PlayerControl>().energy);
+		for (int i = 0; i < 8; i++) Play.Player.SendMessage("AddEnergy", 12.5f);
+		Assert.Equal(100f, Play.Player.GetComponent<PlayerControl>().energy);
 		Assert.Equal("Beam4", bars.beamIconStyle.normal.background.name);
 
 		GameObject tank = Play.Spawn(3, 4);
@@ -107,10 +105,10 @@ public class CombatTests
 		GameObject beam = GameObject.Find("PlayerBeam(Clone)");
 		Assert.NotNull(beam);
 		Assert.Equal(PlayerState.Beaming, PlayerControl.playerState);
-		Assert.Equal(0f, Player.GetComponent<PlayerControl>().energy);
+		Assert.Equal(0f, Play.Player.GetComponent<PlayerControl>().energy);
 		Play.Wait(0.3f);
 		Assert.True(tank.GetComponent<HealthAndShield>().dead);
-		Assert.True(Player.GetComponent<PlayerScore>().points > 5);
+		Assert.True(Play.Player.GetComponent<PlayerScore>().points > 5);
 		Play.Wait(2);
 		Assert.False(beam);
 		Assert.Equal(PlayerState.Walking, PlayerControl.playerState);
@@ -120,12 +118,12 @@ public class CombatTests
 	public void HealthBarsFollowTheValues()
 	{
 		Play.LoadEmptyLevel();
-		PlayerHealth.AddDamage(30);
+		Play.PlayerHealth.AddDamage(30);
 		Play.Wait(0.1f);
 		float[] widths = Host.gui.Where(g => g.kind == "Box").Select(g => g.rect.width).ToArray();
 		Assert.Contains(240f, widths, new Near());
 		Assert.Contains(96f, widths, new Near());
-		PlayerHealth.AddDamage(60);
+		Play.PlayerHealth.AddDamage(60);
 		Play.Wait(0.1f);
 		widths = Host.gui.Where(g => g.kind == "Box").Select(g => g.rect.width).ToArray();
 		Assert.Contains(144f, widths, new Near());
@@ -136,7 +134,7 @@ public class CombatTests
 	public void ScoreShowsAndDifficultyOpensTheBossTrigger()
 	{
 		Play.LoadEmptyLevel();
-		PlayerScore score = Player.GetComponent<PlayerScore>();
+		PlayerScore score = Play.Player.GetComponent<PlayerScore>();
 		score.AddPoints(50);
 		Host.Step(Program.Frame);
 		Assert.True(Play.Drew("50"));
@@ -156,7 +154,7 @@ public class CombatTests
 		Assert.Equal("Dublin Boss", Application.loadedLevelName);
 		Assert.Equal(150, PlayerPrefs.GetInt("DublinScore"));
 		Assert.Equal(150, PlayerData.GetCurrentLevelScore());
-		Assert.NotNull(Player);
+		Assert.NotNull(Play.Player);
 		Assert.False(Play.Drew("150"));
 	}
 
@@ -165,8 +163,7 @@ public class CombatTests
 	{
 		Play.LoadEmptyLevel();
 		PauseMenu pause = Play.Find<PauseMenu>("PauseListener");
-		Host.PressButton("Quit");
-		Host.Step(Program.Frame);
+		Play.Button("Quit");
 		Assert.True(pause.enabled);
 		Assert.Equal(0f, Time.timeScale);
 		Play.ClickButton("Resume");
@@ -177,14 +174,14 @@ public class CombatTests
 		Host.PauseApplication();
 		Host.Step(Program.Frame);
 		Assert.True(pause.enabled);
-		GameObject player = Player;
+		GameObject player = Play.Player;
 		Play.ClickButton("Quit");
 		Assert.Equal("Menu", Application.loadedLevelName);
 		Assert.False(player);
 		Assert.Equal(0, PlayerData.GetLevelNukeRating("Dublin"));
 
 		Play.LoadEmptyLevel();
-		PlayerHealth.AddDamage(1000);
+		Play.PlayerHealth.AddDamage(1000);
 		Host.Step(Program.Frame);
 		Host.PressButton("Quit");
 		Host.PauseApplication();
@@ -196,8 +193,8 @@ public class CombatTests
 	public void DeathStopsThePlayerAndItsMenuRetriesOrQuits()
 	{
 		Play.LoadEmptyLevel();
-		GameObject player = Player;
-		PlayerHealth.AddDamage(1000);
+		GameObject player = Play.Player;
+		Play.PlayerHealth.AddDamage(1000);
 		Host.Step(Program.Frame);
 		Assert.Equal(PlayerState.Dead, PlayerControl.playerState);
 		Assert.Equal("Kill", player.GetComponent<Animator>().currentState);
@@ -207,10 +204,10 @@ public class CombatTests
 		Play.ClickButton("Retry");
 		Assert.Equal("Dublin", Application.loadedLevelName);
 		Assert.False(player);
-		Assert.NotNull(Player);
+		Assert.NotNull(Play.Player);
 		Assert.Equal(PlayerState.Walking, PlayerControl.playerState);
 
-		PlayerHealth.AddDamage(1000);
+		Play.PlayerHealth.AddDamage(1000);
 		Play.Wait(0.1f);
 		Play.ClickButton("Quit");
 		Assert.Equal("Menu", Application.loadedLevelName);

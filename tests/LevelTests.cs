@@ -4,9 +4,7 @@ using Xunit;
 
 public class LevelTests
 {
-	static GameObject Player { get { return GameObject.Find("Player"); } }
-	static HealthAndShield PlayerHealth { get { return Player.GetComponent<HealthAndShield>(); } }
-	static int Points { get { return Player.GetComponent<PlayerScore>().points; } }
+	static int Points { get { return Play.Player.GetComponent<PlayerScore>().points; } }
 
 	[Fact]
 	public void LevelIsBuiltFromBlocksAndSpawnersFillIt()
@@ -70,7 +68,7 @@ public class LevelTests
 	public void GesturesOnThePlayerDuckBlockRunAndJump()
 	{
 		Play.LoadEmptyLevel();
-		Vector2 p = Play.ScreenPoint(Player);
+		Vector2 p = Play.ScreenPoint(Play.Player);
 		Host.Press(p);
 		Host.Step(Program.Frame);
 		Host.Move(p - new Vector2(0, 100));
@@ -78,7 +76,7 @@ public class LevelTests
 		Host.Release();
 		Host.Step(Program.Frame);
 		Assert.Equal(PlayerState.Ducking, PlayerControl.playerState);
-		Assert.Equal("Duck", Player.GetComponent<Animator>().currentState);
+		Assert.Equal("Duck", Play.Player.GetComponent<Animator>().currentState);
 		Assert.Equal(0f, GlobalSettings.scrollSpeed);
 		Play.Wait(1.1f);
 		Assert.Equal(PlayerState.Walking, PlayerControl.playerState);
@@ -87,12 +85,12 @@ public class LevelTests
 		Host.Press(p);
 		Play.Wait(0.6f);
 		Assert.Equal(PlayerState.Blocking, PlayerControl.playerState);
-		Assert.True(PlayerHealth.invincible);
+		Assert.True(Play.PlayerHealth.invincible);
 		Assert.Equal(0f, GlobalSettings.scrollSpeed);
 		Host.Release();
 		Host.Step(Program.Frame);
 		Assert.Equal(PlayerState.Walking, PlayerControl.playerState);
-		Assert.False(PlayerHealth.invincible);
+		Assert.False(Play.PlayerHealth.invincible);
 
 		Play.Wait(0.5f);
 		Play.Click(p);
@@ -105,14 +103,14 @@ public class LevelTests
 		Play.Wait(3.1f);
 		Assert.Equal(PlayerState.Walking, PlayerControl.playerState);
 
-		PlayerControl control = Player.GetComponent<PlayerControl>();
+		PlayerControl control = Play.Player.GetComponent<PlayerControl>();
 		Assert.True(control.grounded);
-		Player.SendMessage("Jump");
+		Play.Player.SendMessage("Jump");
 		Play.Wait(0.3f);
-		Assert.True(Player.transform.position.y > 1);
+		Assert.True(Play.Player.transform.position.y > 1);
 		Play.Wait(3);
 		Assert.True(control.grounded);
-		Assert.InRange(Player.transform.position.y, -1f, 0f);
+		Assert.InRange(Play.Player.transform.position.y, -1f, 0f);
 	}
 
 	[Fact]
@@ -122,7 +120,7 @@ public class LevelTests
 		GameObject small = Play.Spawn(0, 1);
 		Play.Tap(Play.WaitFor("AttackEvent(Clone)", 1));
 		Assert.Equal(PlayerState.Attacking, PlayerControl.playerState);
-		Assert.Equal("Punch", Player.GetComponent<Animator>().currentState);
+		Assert.Equal("Punch", Play.Player.GetComponent<Animator>().currentState);
 		Play.Wait(0.6f);
 		Assert.True(small.GetComponent<HealthAndShield>().dead);
 		Assert.Equal("Dead", small.GetComponent<Animator>().currentState);
@@ -131,7 +129,7 @@ public class LevelTests
 		Play.Wait(1);
 		Assert.False(small);
 		Assert.Equal(15, Points);
-		Assert.Equal(12.5f, Player.GetComponent<PlayerControl>().energy);
+		Assert.Equal(12.5f, Play.Player.GetComponent<PlayerControl>().energy);
 		Assert.Equal(1, PlayerData.GetCurrentKills());
 
 		GameObject medium = Play.Spawn(1, 1);
@@ -140,46 +138,46 @@ public class LevelTests
 		Play.Tap(attackEvent);
 		Assert.Equal(PlayerState.Walking, PlayerControl.playerState);
 		Play.Tap(attackEvent);
-		Assert.Equal("Headbutt", Player.GetComponent<Animator>().currentState);
+		Assert.Equal("Headbutt", Play.Player.GetComponent<Animator>().currentState);
 		Play.Wait(1.6f);
 		Assert.False(medium);
 
-		PlayerHealth.AddDamage(80);
+		Play.PlayerHealth.AddDamage(80);
 		GameObject powerLine = Play.Spawn(2, 1);
 		attackEvent = Play.WaitFor("AttackEvent(Clone)", 1);
 		Play.Tap(attackEvent);
 		Play.Tap(attackEvent);
 		Play.Tap(attackEvent);
-		Assert.Equal("Claw", Player.GetComponent<Animator>().currentState);
+		Assert.Equal("Claw", Play.Player.GetComponent<Animator>().currentState);
 		Play.Wait(0.5f);
 		Assert.True(powerLine.GetComponent<HealthAndShield>().dead);
-		Assert.Equal(80f, PlayerHealth.currentHealth);
+		Assert.Equal(80f, Play.PlayerHealth.currentHealth);
 	}
 
 	[Fact]
 	public void RunningIntoBuildingsHurtsHoldsAndResetsTheCombo()
 	{
 		Play.LoadEmptyLevel();
-		PlayerScore score = Player.GetComponent<PlayerScore>();
+		PlayerScore score = Play.Player.GetComponent<PlayerScore>();
 		score.AddPoints(1);
 		GameObject small = Play.Spawn(0, -2.5f);
 		Play.Wait(0.2f);
-		Assert.Equal(30f, PlayerHealth.currentShield);
+		Assert.Equal(30f, Play.PlayerHealth.currentShield);
 		Assert.True(small.GetComponent<HealthAndShield>().dead);
 		Assert.Equal(0, score.multiplier);
 
 		GameObject powerLine = Play.Spawn(2, -2.5f);
 		Play.Wait(0.2f);
-		Assert.Equal(10f, PlayerHealth.currentShield);
+		Assert.Equal(10f, Play.PlayerHealth.currentShield);
 		Assert.True(powerLine.GetComponent<HealthAndShield>().dead);
-		Assert.Equal(100f, PlayerHealth.currentHealth);
+		Assert.Equal(100f, Play.PlayerHealth.currentHealth);
 		Play.Wait(1);
 
 		GameObject medium = Play.Spawn(1, -2.5f);
 		Play.Wait(1);
 		Assert.Equal(PlayerState.Colliding, PlayerControl.playerState);
 		Assert.Equal(0f, GlobalSettings.scrollSpeed);
-		Assert.InRange(PlayerHealth.currentHealth, 88f, 92f);
+		Assert.InRange(Play.PlayerHealth.currentHealth, 88f, 92f);
 		Assert.InRange(medium.GetComponent<HealthAndShield>().currentHealth, 18.9f, 19.1f);
 	}
 

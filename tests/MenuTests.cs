@@ -27,15 +27,13 @@ public class MenuTests
 		Play.ClickText("Back");
 		Play.ClickText("High Scores");
 		Assert.True(Active("HighScoresScreen"));
-		Host.PressButton("Quit");
-		Host.Step(Program.Frame);
+		Play.Button("Quit");
 		Assert.True(Active("MenuInterface"));
 		Assert.False(Active("HighScoresScreen"));
 
 		Play.ClickText("Play");
 		Assert.True(Active("WorldMap"));
-		Host.PressButton("Quit");
-		Host.Step(Program.Frame);
+		Play.Button("Quit");
 		Assert.False(Active("WorldMap"));
 		Assert.True(Active("MenuInterface"));
 	}
@@ -44,24 +42,20 @@ public class MenuTests
 	public void QuitScreenYesQuitsAndNoReturns()
 	{
 		Play.Load("Menu");
-		Host.PressButton("Quit");
-		Host.Step(Program.Frame);
+		Play.Button("Quit");
 		Assert.True(Active("QuitScreen"));
 		Play.ClickText("No");
 		Assert.True(Active("MenuInterface"));
 		Assert.False(Active("QuitScreen"));
 		Assert.False(Host.QuitRequested);
 
-		Host.PressButton("Quit");
-		Host.Step(Program.Frame);
+		Play.Button("Quit");
 		Play.ClickText("Yes");
 		Assert.True(Host.QuitRequested);
 
 		Play.Load("Menu");
-		Host.PressButton("Quit");
-		Host.Step(Program.Frame);
-		Host.PressButton("Quit");
-		Host.Step(Program.Frame);
+		Play.Button("Quit");
+		Play.Button("Quit");
 		Assert.True(Host.QuitRequested);
 	}
 
@@ -124,8 +118,7 @@ public class MenuTests
 		GameObject.Find("MenuCommander").SendMessage("ShowLevels");
 		Assert.False(menu.enabled);
 		Assert.True(Active("WorldMap"));
-		Host.PressButton("Quit");
-		Host.Step(Program.Frame);
+		Play.Button("Quit");
 		Assert.True(menu.enabled);
 	}
 

@@ -48,6 +48,16 @@ public static class Play
 		return copy.transform.FindChild(prefab.name.Replace(" Block", "")).gameObject;
 	}
 
+	public static GameObject Player { get { return GameObject.Find("Player"); } }
+	public static HealthAndShield PlayerHealth { get { return Player.GetComponent<HealthAndShield>(); } }
+
+	// A named button ("Quit") pressed for one frame.
+	public static void Button(string name)
+	{
+		Host.PressButton(name);
+		Host.Step(Program.Frame);
+	}
+
 	public static void Wait(float seconds)
 	{
 		for (float t = 0; t < seconds - Program.Frame / 2; t += Program.Frame) Host.Step(Program.Frame);

@@ -4,8 +4,6 @@ using Xunit;
 
 public class RuleTests
 {
-	static GameObject Player { get { return GameObject.Find("Player"); } }
-
 	[Fact]
 	public void GesturesAreTapsHoldsSwipesAndCountedTaps()
 	{
@@ -57,7 +55,7 @@ public class RuleTests
 	public void ShieldTakesDamageFirstAndRegrowsAfterItsWait()
 	{
 		Play.LoadEmptyLevel();
-		HealthAndShield health = Player.GetComponent<HealthAndShield>();
+		HealthAndShield health = Play.Player.GetComponent<HealthAndShield>();
 		health.AddDamage(70);
 		Assert.Equal(0f, health.currentShield);
 		Assert.Equal(80f, health.currentHealth);
@@ -85,7 +83,7 @@ public class RuleTests
 	public void ComboMultipliesPointsShowsEveryFifthStepAndLapses()
 	{
 		Play.LoadEmptyLevel();
-		PlayerScore score = Player.GetComponent<PlayerScore>();
+		PlayerScore score = Play.Player.GetComponent<PlayerScore>();
 		for (int i = 0; i < 3; i++) score.AddPoints(10);
 		Assert.Equal(60, score.points);
 		Play.Wait(2.6f);
