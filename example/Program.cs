@@ -69,7 +69,7 @@ public static class Program
 				Console.WriteLine("  GUITexture " + go.name + " " + texture.pixelRect + (texture.texture ? " " + texture.texture.name : ""));
 			else if (text != null && text.enabled)
 				Console.WriteLine("  GUIText " + go.name + " " + text.pixelRect + " \"" + text.text + "\"");
-			else if (camera != null && (go.GetComponent<AudioSource>() != null || go.GetComponent<Renderer>() != null || go.GetComponent<Collider2D>() != null))
+			else if (camera != null && (go.GetComponent<Renderer>() != null || go.GetComponent<Collider2D>() != null))
 			{
 				Vector3 p = camera.WorldToScreenPoint(go.transform.position);
 				Console.WriteLine("  " + go.name + " at (" + p.x.ToString("F0") + ", " + p.y.ToString("F0") + ")");
