@@ -167,11 +167,7 @@ namespace UnityEngine
 		{
 			if (obj is Component c && !(obj is Transform))
 			{
-				if (c is MonoBehaviour mb && mb.awoken)
-				{
-					if (mb.enabled && mb.gameObject.activeInHierarchy) Call(mb, "OnDisable");
-					Call(mb, "OnDestroy");
-				}
+				Retire(c);
 				c.gameObject.components.Remove(c);
 				c.destroyed = true;
 				return;
@@ -179,15 +175,7 @@ namespace UnityEngine
 			GameObject root = obj as GameObject ?? ((Component)obj).gameObject;
 			List<GameObject> tree = Tree(root);
 			foreach (GameObject go in tree)
-			{
-				bool on = go.activeInHierarchy;
-				foreach (Component comp in go.components.ToArray())
-					if (comp is MonoBehaviour mb && mb.awoken)
-					{
-						if (on && mb.enabled) Call(mb, "OnDisable");
-						Call(mb, "OnDestroy");
-					}
-			}
+				foreach (Component comp in go.components.ToArray()) Retire(comp);
 			if (root.transform.parent != null) root.transform.parent.children.Remove(root.transform);
 			foreach (GameObject go in tree)
 			{
@@ -195,6 +183,14 @@ namespace UnityEngine
 				foreach (Component comp in go.components) comp.destroyed = true;
 			}
 			objects.RemoveAll(g => g.destroyed);
+		}
+
+		// OnDisable where the behaviour runs, then OnDestroy, for a behaviour that was awoken.
+		static void Retire(Component c)
+		{
+			if (!(c is MonoBehaviour mb) || !mb.awoken) return;
+			if (mb.enabled && mb.gameObject.activeInHierarchy) Call(mb, "OnDisable");
+			Call(mb, "OnDestroy");
 		}
 
 		// Instantiate: copies the tree with its components' fields; references into the tree point at the copies.
