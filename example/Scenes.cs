@@ -38,8 +38,10 @@ public static class Scenes
 			AddMenuButton(labels[i], messages[i], 320 - 60 * i, menu, commanderObject);
 
 		GameObject options = Make("OptionsScreen", 0, 0);
-		AddMenuButton("MUSICTOGGLE", "ToggleMusic", 300, options, commanderObject);
-		AddMenuButton("SFXTOGGLE", "ToggleSFX", 220, options, commanderObject);
+		// The toggles have no hover texture: MainMenuButton would put back the texture it saved at
+		// Start over the one MenuCommander gives them.
+		AddMenuButton("MUSICTOGGLE", "ToggleMusic", 300, options, commanderObject).hoverTexture = null;
+		AddMenuButton("SFXTOGGLE", "ToggleSFX", 220, options, commanderObject).hoverTexture = null;
 		AddBackButton(options, menu);
 
 		GameObject credits = Make("CreditsScreen", 0, 0);
@@ -568,12 +570,13 @@ public static class Scenes
 		moving.speed = 5;
 	}
 
-	static void AddMenuButton(string name, string message, float y, GameObject screen, GameObject commander)
+	static MainMenuButton AddMenuButton(string name, string message, float y, GameObject screen, GameObject commander)
 	{
 		MainMenuButton button = Add<MainMenuButton>(Gui(name, 300, y, 200, 40, screen));
 		button.messageToSend = message;
 		button.menuCommander = commander;
 		button.hoverTexture = Blank<Texture>(name + "Hover");
+		return button;
 	}
 
 	static void AddBackButton(GameObject screen, GameObject menu)

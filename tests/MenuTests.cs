@@ -67,8 +67,8 @@ public class MenuTests
 		Assert.Equal("On", Play.Find<GUITexture>("MUSICTOGGLE").texture.name);
 		Play.ClickText("MUSICTOGGLE");
 		Assert.False(PlayerData.MusicOn());
+		Play.Click(new Vector2(700, 400));
 		Assert.Equal("Off", Play.Find<GUITexture>("MUSICTOGGLE").texture.name);
-		Host.Step(Program.Frame);
 		Assert.Equal(0f, Play.Find<AudioSource>("BackingTrack").volume);
 		Play.ClickText("MUSICTOGGLE");
 		Assert.True(PlayerData.MusicOn());
@@ -83,11 +83,16 @@ public class MenuTests
 
 		Play.ClickText("SFXTOGGLE");
 		Assert.False(PlayerData.SFXOn());
+		Play.Click(new Vector2(700, 400));
 		Assert.Equal("Off", Play.Find<GUITexture>("SFXTOGGLE").texture.name);
 		Play.ClickText("Back");
 		Play.ClickText("Credits");
 		Host.Step(Program.Frame);
 		Assert.Equal(0, Play.Count("ButtonSound(Clone)"));
+		Play.ClickText("Back");
+		Play.ClickText("Options");
+		Assert.Equal("On", Play.Find<GUITexture>("MUSICTOGGLE").texture.name);
+		Assert.Equal("Off", Play.Find<GUITexture>("SFXTOGGLE").texture.name);
 	}
 
 	[Fact]
