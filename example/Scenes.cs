@@ -32,8 +32,8 @@ public static class Scenes
 		MainMenu mainMenu = Add<MainMenu>(commanderObject);
 
 		GameObject menu = Make("MenuInterface", 0, 0);
-		string[] labels = { "Play", "Options", "Credits", "High Scores" };
-		string[] messages = { "ShowMap", "ShowOptions", "ShowCredits", "ShowHighScores" };
+		string[] labels = { "Play", "Options", "Credits", "High Scores", "Levels" };
+		string[] messages = { "ShowMap", "ShowOptions", "ShowCredits", "ShowHighScores", "ShowLevels" };
 		for (int i = 0; i < labels.Length; i++)
 			AddMenuButton(labels[i], messages[i], 320 - 60 * i, menu, commanderObject);
 

@@ -120,7 +120,8 @@ public class MenuTests
 		Assert.False(Play.Drew("C.E.O"));
 
 		MainMenu menu = Play.Find<MainMenu>("MenuCommander");
-		GameObject.Find("MenuCommander").SendMessage("ShowLevels");
+		Play.ClickText("Back");
+		Play.ClickText("Levels");
 		Assert.False(menu.enabled);
 		Assert.True(Active("WorldMap"));
 		Play.Button("Quit");
