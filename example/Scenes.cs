@@ -251,21 +251,26 @@ public static class Scenes
 		Add<CameraShake>(camera).enabled = false;
 		Add<OpeneingPan>(camera).panFactor = 1;
 
-		GameObject player = Make("Player", -4, -0.5f);
+		// The player stands 0.9 over the ground's top, inside PlayerControl's 1-unit ground ray; with
+		// mass 2 a jump's first 0.02 s physics step lifts it 0.2, out of the ray, and it rises about
+		// 2.5 units before it falls back.
+		GameObject player = Make("Player", -4, -0.1f);
 		player.tag = "Player";
 		player.layer = 8;
 		Add<SpriteRenderer>(player);
 		Animator animator = Add<Animator>(player);
 		animator.runtimeAnimatorController = new RuntimeAnimatorController { name = "Level" };
 		animator.stateLengths["Idle"] = animator.stateLengths["Punch"] = 0.4f;
-		Add<Rigidbody2D>(player).gravityScale = 0;
+		Rigidbody2D body = Add<Rigidbody2D>(player);
+		body.gravityScale = 0;
+		body.mass = 2;
 		Add<Collider2D>(player).size = new Vector2(1.5f, 2);
 		HealthAndShield health = Add<HealthAndShield>(player);
 		health.maxShield = 50;
 		health.shieldRegenRate = 5;
 		health.shieldRegenCooldown = 3;
 		PlayerControl control = Add<PlayerControl>(player);
-		Make("PlayerBeamLauncher", -3, 0.5f, player);
+		Make("PlayerBeamLauncher", -3, 0.9f, player);
 		control.stompBox = Hitbox("StompBox", player, -0.5f);
 		control.jumpBox = Hitbox("JumpBox", player, 3);
 		control.maxEnergy = 100;

@@ -103,14 +103,21 @@ public class LevelTests
 		Play.Wait(3.1f);
 		Assert.Equal(PlayerState.Walking, PlayerControl.playerState);
 
+		// From the scene's load, frames of 1/30 s hold one, two and two physics steps of 0.02 s in
+		// turn: the jump comes in a frame of one step, after which the ground ray looks again.
+		while (System.Math.Round(Time.time * 30) % 3 != 0) Host.Step(Program.Frame);
 		PlayerControl control = Play.Player.GetComponent<PlayerControl>();
 		Assert.True(control.grounded);
+		float stood = Play.Player.transform.position.y, top = 0;
 		Play.Player.SendMessage("Jump");
-		Play.Wait(0.3f);
-		Assert.True(Play.Player.transform.position.y > 1);
-		Play.Wait(3);
+		for (int i = 0; i < 90; i++)
+		{
+			Host.Step(Program.Frame);
+			top = System.Math.Max(top, Play.ScreenPoint(Play.Player).y);
+		}
+		Assert.InRange(top, Play.ScreenPoint(Play.Player).y + 48, Screen.height);
 		Assert.True(control.grounded);
-		Assert.InRange(Play.Player.transform.position.y, -1f, 0f);
+		Assert.InRange(Play.Player.transform.position.y, stood - 0.5f, stood + 0.5f);
 	}
 
 	[Fact]
