@@ -107,7 +107,7 @@ public static class Scenes
 
 		GameObject spawnerObject = Make("TutorialSpawner", 14, 0);
 		TimeSpawner spawner = Add<TimeSpawner>(spawnerObject);
-		spawner.obj = Prefab(Building<SmallBuilding>("Small Building", 0, attackEvent));
+		spawner.obj = Prefab(Building<SmallBuilding>("Small Building", 0, AttackEventPrefab(false)));
 		spawner.cooldown = 6;
 		spawnerObject.SetActive(false);
 		GameObject doubleTapObject = Make("DoubleTapTrigger", 40, 0);
@@ -260,7 +260,7 @@ public static class Scenes
 		Add<SpriteRenderer>(player);
 		Animator animator = Add<Animator>(player);
 		animator.runtimeAnimatorController = new RuntimeAnimatorController { name = "Level" };
-		animator.stateLengths["Idle"] = animator.stateLengths["Punch"] = 0.4f;
+		animator.stateLengths["Idle"] = animator.stateLengths["Punch"] = animator.stateLengths["Claw"] = 0.4f;
 		Rigidbody2D body = Add<Rigidbody2D>(player);
 		body.gravityScale = 0;
 		body.mass = 2;

@@ -125,6 +125,17 @@ public class BossTests
 		Assert.Equal(1f, Time.timeScale);
 		Assert.NotNull(GameObject.Find("TutorialSpawner"));
 		Assert.Null(GameObject.Find("DoubleTapTrigger"));
+
+		// What the spawner makes is smashed by a tap, with no lesson.
+		Play.Find<TimeSpawner>("TutorialSpawner").cooldown = 0.1f;
+		GameObject spawned = Play.WaitFor("Small Building(Clone)", 1);
+		spawned.transform.position = new Vector3(1, 0.5f, 0);
+		Host.Step(Program.Frame);
+		Host.Step(Program.Frame);
+		Assert.Equal(1f, Time.timeScale);
+		Play.Tap(spawned.GetComponentInChildren<AttackEvent>().gameObject);
+		Play.Wait(0.5f);
+		Assert.True(spawned.GetComponent<HealthAndShield>().dead);
 	}
 
 	[Fact]
@@ -158,7 +169,22 @@ public class BossTests
 		Play.Tap(defend.gameObject);
 		Assert.Equal(1f, Time.timeScale);
 		Assert.False(PlayerData.CheckLevelUnlocked(2));
-		GameObject.Find("Boss").SendMessage("Die");
+
+		// Every lesson is tapped and the fight is won. After a counter's claw the boss draws its
+		// shortest cooldown, so the next defend lesson comes 0.5 s on.
+		BossFight fight = Play.Find<BossFight>("Boss");
+		bool clawed = false;
+		for (int i = 0; i < 3000 && GameObject.Find("Boss"); i++)
+		{
+			GameObject lesson = GameObject.Find("AttackEvent(Clone)");
+			if (lesson) Play.Tap(lesson);
+			else Host.Step(Program.Frame);
+			if (Play.Find<Animator>("Player").currentState != "Claw") continue;
+			clawed = true;
+			fight.attackCooldown = 1;
+		}
+		Assert.True(clawed);
 		Assert.True(PlayerData.CheckLevelUnlocked(2));
+		Assert.NotNull(GameObject.Find("VictorySplash"));
 	}
 }
