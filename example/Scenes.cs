@@ -253,7 +253,7 @@ public static class Scenes
 
 		// The player stands 0.9 over the ground's top, inside PlayerControl's 1-unit ground ray; with
 		// mass 2 a jump's first 0.02 s physics step lifts it 0.2, out of the ray, and it rises about
-		// 2.5 units before it falls back.
+		// 2.8 units before it falls back.
 		GameObject player = Make("Player", -4, -0.1f);
 		player.tag = "Player";
 		player.layer = 8;
