@@ -22,6 +22,10 @@ public static class Scenes
 		GameObject check = Make("LoadingCheck", 0, 0);
 		GameObject loading = Gui("Loading", 300, 200, 200, 80, check);
 		Add<LoadingCheck>(check).loading = loading;
+		// The map's own loading picture: a menu loaded again drops its LoadingCheck, picture and all,
+		// for the one kept from the first load.
+		GameObject mapLoading = Gui("MapLoading", 300, 200, 200, 80, null);
+		mapLoading.SetActive(false);
 		GameObject music = Make("BackingTrack", 0, 0);
 		Add<AudioSource>(music);
 		Add<BackingTrack>(music);
@@ -68,8 +72,8 @@ public static class Scenes
 		GameObject map = Make("WorldMap", 0, 0);
 		Add<WorldMap>(map).menu = mainMenu;
 		GameObject roar = Sound("Roar");
-		AddMapButton(map, "Tutorial", 1, 200, 200, roar, buttonSound, loading);
-		AddMapButton(map, "Dublin", 2, 500, 260, roar, buttonSound, loading);
+		AddMapButton(map, "Tutorial", 1, 200, 200, roar, buttonSound, mapLoading);
+		AddMapButton(map, "Dublin", 2, 500, 260, roar, buttonSound, mapLoading);
 		GameObject compass = Make("Compass", 0, 0, map);
 		compass.transform.position = new Vector3(0.9f, 0.8f, 10);
 		GameObject needle = Make("Needle", 0, 0, compass);
@@ -87,7 +91,7 @@ public static class Scenes
 		commander.off = Blank<Texture>("Off");
 		mainMenu.worldMap = map;
 		mainMenu.buttonSound = buttonSound;
-		mainMenu.loadingTex = loading;
+		mainMenu.loadingTex = mapLoading;
 		mainMenu.numOfLevels = levels.Length;
 		foreach (GameObject screen in new[] { options, credits, scores, quit, map })
 			screen.SetActive(false);
@@ -132,7 +136,7 @@ public static class Scenes
 
 		GameObject bossTrigger = Make("TutorialBosstrigger", 3, 2);
 		Add<SpriteRenderer>(bossTrigger);
-		TutorialBosstrigger trigger = Add<TutorialBosstrigger>(bossTrigger);
+		TutorialBossTrigger trigger = Add<TutorialBossTrigger>(bossTrigger);
 		trigger.distanceFromTrigger = 100;
 		trigger.message = "Tap the boss sign";
 		bossTrigger.SetActive(false);

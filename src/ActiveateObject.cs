@@ -9,7 +9,7 @@ public class ActiveateObject : MonoBehaviour
 
     void Start()
     {
-        if (objsToActivate.Length > 1)
+        if (objsToActivate.Length > 0)
             useArray = true;
     }
 

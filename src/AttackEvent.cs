@@ -172,7 +172,7 @@ public class AttackEvent: MonoBehaviour
 					{
 						bossAnim.SetTrigger("Defend");
 						boss.GetComponent<HealthAndShield>().invincible = true;
-						int randomAttack = Random.Range(1,3);
+						int randomAttack = Random.Range(1,4);
 						switch(randomAttack)
 						{
 							case 1: 
@@ -188,7 +188,7 @@ public class AttackEvent: MonoBehaviour
 					}else
 					{
 						bossAnim.SetTrigger("Damage");
-						int randomAttack = Random.Range(1,3);
+						int randomAttack = Random.Range(1,4);
 						switch(randomAttack)
 						{
 							case 1: 

@@ -50,7 +50,7 @@ public class BeamAttack : Beam {
 		}else{
 			lastFrameDirection = direction;
 		}
-		beamEndPos = direction*50;
+		beamEndPos = beamLauncher.position + direction*50;
 		
 	}
 

@@ -79,8 +79,9 @@ public class BossFight :  MonoBehaviour
 
     private void SpawnDefendEvent()
     {
-        //Randomise the attack cooldown
+        //Randomise the attack cooldown, with the timer at its defend point
         attackCooldown = Random.Range(1f, 4f);
+        attackTimer = attackCooldown * defendEventPoint;
 
         Vector3 screenPoint;
 

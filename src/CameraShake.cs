@@ -23,7 +23,7 @@ public class CameraShake: MonoBehaviour {
 		if(shake > 0)
 		{
 			transform.localPosition = originalPos + Random.insideUnitSphere * shakeAmount;
-			shake -= timeStamp * decreaseFactor;
+			shake -= Time.deltaTime * decreaseFactor;
 		}else
 		{
 			shake = 0;

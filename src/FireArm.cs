@@ -46,7 +46,12 @@ public class FireArm : MonoBehaviour
         {
             inRange = true;
         }
-        else return;
+        else
+        {
+            // A beam that is firing finishes its clip first.
+            inRange = firing;
+            return;
+        }
 
         //Handle relaod
         if (CheckReloading())
@@ -64,7 +69,7 @@ public class FireArm : MonoBehaviour
 
     protected virtual void HandleEmptyClip()
     {
-        if (currentShot > clipSize)
+        if (currentShot >= clipSize)
         {
             currentShot = 0;
             reloadTimer = 0;

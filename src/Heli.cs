@@ -46,7 +46,7 @@ public class Heli : Enemy {
             attackable = false;
             kiting = false;
             anim.SetBool("Kiting", kiting);
-            speedPercent = 1f;
+            speedPercent /= -2;
 
             GetComponentInChildren<TrailRenderer>().enabled = true;
         }

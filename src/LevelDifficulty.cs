@@ -21,11 +21,10 @@ public class LevelDifficulty : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		// Past the last threshold Update stops entirely, trigger timer included.
-		if(currentDifficulty> pointRequirements.Length-1){
-			return;
+		// Past the last threshold only the trigger timer runs.
+		if(currentDifficulty<= pointRequirements.Length-1){
+			CheckIncreaseDifficulty();
 		}
-		CheckIncreaseDifficulty();
 
 		if(bossTrigger.activeSelf){
 			if(ScreenFader.fadeState != FadeState.FadingOut){

@@ -18,7 +18,7 @@ public class LevelGenerator : MonoBehaviour {
 	void Awake () {
 		GlobalSettings.LockLandescape(); //lock screen orientation
 
-		// minRange stays 0 until the first range change.
+		minRange = data[currentData].randomBuildingMin;
 		maxRange = data[currentData].randomBuildingMax;
 		GenerateLevel();
 	}

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class LoadingCheck : MonoBehaviour
 {
-    private GameObject instance;
+    private static GameObject instance;
     public GameObject loading;
 
     // Use this for initialization

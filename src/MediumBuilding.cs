@@ -39,6 +39,7 @@ public class MediumBuilding : Building
 
     protected override void Die()
     {
+        inContact = false;
         base.Die();
     }
 

@@ -20,11 +20,11 @@ public class Needle : MonoBehaviour
         {
             if (map.playerHere)
             {
-                pointToLookat = map.transform.position;
+                pointToLookat = Camera.main.ViewportToWorldPoint(map.transform.position);
             }
         }
 
-        float angle = Mathf.Atan2((pointToLookat.y), (pointToLookat.x)) * Mathf.Rad2Deg;
+        float angle = Mathf.Atan2((pointToLookat.y - transform.position.y), (pointToLookat.x - transform.position.x)) * Mathf.Rad2Deg;
         Quaternion angleToTurnTo = Quaternion.AngleAxis(angle, Vector3.forward);
 
         transform.rotation = Quaternion.Slerp(transform.rotation, angleToTurnTo, Time.deltaTime);

@@ -84,7 +84,7 @@ public class PlasmaBeam: Beam
 			
 			Vector3 playAngleFromTurret = (playerTransform.position - beamLauncher.position);
 			playAngleFromTurret = playAngleFromTurret.normalized;
-			beamEndPos = playAngleFromTurret * 50f;
+			beamEndPos = beamLauncher.position + playAngleFromTurret * 50f;
 		}
 		else if (PlayerControl.playerState == PlayerState.Walking || PlayerControl.playerState == PlayerState.Running)
 		{

@@ -153,6 +153,7 @@ public class PlayerControl : MonoBehaviour {
 		if (playerState != PlayerState.Beaming) {
 			GameObject newBeam;
 			newBeam = Instantiate(beam, GameObject.Find(this.gameObject.name + "/PlayerBeamLauncher").transform.position, Quaternion.identity) as GameObject;
+			actionTimer = 0;
 		}
 		
 		playerState = PlayerState.Beaming;

@@ -16,6 +16,7 @@ public class Spawner : MonoBehaviour {
 		for(int i = 0; i<objectsFromThisSpawner.Count;i++){
 			if(objectsFromThisSpawner[i] == null){
 				objectsFromThisSpawner.RemoveAt(i);
+				i--;
 			}
 		}
 	}

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class TutorialBosstrigger : BossTrigger
+public class TutorialBossTrigger : BossTrigger
 {
 
     public string message;

@@ -19,10 +19,13 @@ public class BossTests
 	{
 		LoadBoss("Dublin");
 		HealthAndShield player = Play.Player.GetComponent<HealthAndShield>(), boss = GameObject.Find("Boss").GetComponent<HealthAndShield>();
+		// The defend event comes at 4 s; the cooldown drawn then is shorter, and the blow still waits.
+		Play.Find<BossFight>("Boss").attackCooldown = 8;
 		Play.Wait(1.1f);
 		Assert.Equal(2, GameObject.FindGameObjectsWithTag("VertHealth").Length);
-		AttackEvent defend = Play.WaitFor("AttackEvent(Clone)", 3).GetComponent<AttackEvent>();
+		AttackEvent defend = Play.WaitFor("AttackEvent(Clone)", 5).GetComponent<AttackEvent>();
 		Assert.Equal(AttackType.Defend, defend.attackType);
+		Assert.Equal(150f, player.currentHealth + player.currentShield);
 		Play.Tap(defend.gameObject);
 		Host.Step(Program.Frame);
 		Assert.Contains(Play.Find<Animator>("Boss").currentState, new[] { "Punch", "Tail" });
@@ -136,6 +139,12 @@ public class BossTests
 		Play.Tap(spawned.GetComponentInChildren<AttackEvent>().gameObject);
 		Play.Wait(0.5f);
 		Assert.True(spawned.GetComponent<HealthAndShield>().dead);
+
+		GameObject target = new GameObject("Target");
+		target.SetActive(false);
+		new GameObject("Activator").AddComponent<ActiveateObject>().objsToActivate = new[] { target };
+		Host.Step(Program.Frame);
+		Assert.True(target.activeSelf);
 	}
 
 	[Fact]

@@ -28,17 +28,22 @@ public class CombatTests
 		Assert.Equal(-2f, missed.transform.position.z);
 		Assert.False(missed.GetComponent<Collider2D>().enabled);
 
+		// Out of range the cannon holds its fire.
+		tank.transform.position += Vector3.right * 20;
+		Play.Wait(3.5f);
+		Assert.Equal(0, Play.Count("Bullet(Clone)"));
+		tank.transform.position -= Vector3.right * 20;
 		tank.GetComponent<HealthAndShield>().dead = true;
 		Play.Wait(3.5f);
 		Assert.Equal(0, Play.Count("Bullet(Clone)"));
 
 		GameObject heli = Play.Spawn(4, 3);
 		Play.Wait(2.5f);
-		Assert.Equal(4, Play.Count("Bullet(Clone)"));
+		Assert.Equal(3, Play.Count("Bullet(Clone)"));
 		Play.Wait(0.4f);
+		Assert.Equal(3, Play.Count("Bullet(Clone)"));
+		Play.Wait(0.3f);
 		Assert.Equal(4, Play.Count("Bullet(Clone)"));
-		Play.Wait(0.5f);
-		Assert.Equal(5, Play.Count("Bullet(Clone)"));
 	}
 
 	[Fact]
@@ -85,6 +90,14 @@ public class CombatTests
 		Assert.Equal(1f, Play.Player.GetComponent<Animator>().speed);
 		Play.Wait(2.2f);
 		Assert.True(beam.activeSelf);
+
+		// Out of range a firing beam finishes its clip and does not come back.
+		turret.transform.position += Vector3.right * 20;
+		Play.Wait(1);
+		Assert.False(beam.activeSelf);
+		Assert.Equal(PlayerState.Walking, PlayerControl.playerState);
+		Play.Wait(3);
+		Assert.False(beam.activeSelf);
 	}
 
 	[Fact]
@@ -109,6 +122,12 @@ public class CombatTests
 		Play.Wait(0.3f);
 		Assert.True(tank.GetComponent<HealthAndShield>().dead);
 		Assert.True(Play.Player.GetComponent<PlayerScore>().points > 5);
+		// Aimed at nothing, the beam ends 50 units from its launcher along the aim.
+		Host.Move(Camera.main.WorldToScreenPoint(beam.transform.position + new Vector3(4, 2, 0)));
+		Play.Wait(0.1f);
+		Vector3 reach = GameObject.Find("PlayerBeam(Clone)/BeamEnd(Clone)").transform.position - beam.transform.position;
+		Assert.InRange(reach.magnitude, 49.9f, 50.1f);
+		Assert.InRange(Mathf.Atan2(reach.y, reach.x) * Mathf.Rad2Deg, 24f, 29f);
 		Play.Wait(2);
 		Assert.False(beam);
 		Assert.Equal(PlayerState.Walking, PlayerControl.playerState);
@@ -156,6 +175,13 @@ public class CombatTests
 		Assert.Equal(150, PlayerData.GetCurrentLevelScore());
 		Assert.NotNull(Play.Player);
 		Assert.False(Play.Drew("150"));
+
+		// Past the last threshold the trigger still hides.
+		Play.LoadEmptyLevel();
+		Play.Player.GetComponent<PlayerScore>().AddPoints(300);
+		trigger = Play.WaitFor("BossTrigger", 0.2f);
+		Play.Wait(5.1f);
+		Assert.False(trigger.activeSelf);
 	}
 
 	[Fact]

@@ -41,5 +41,8 @@ public class EffectTests
 		Play.Wait(1);
 		Assert.InRange(Play.Find<GUITexture>("Thanks").color.a, 0.45f, 0.55f);
 		Assert.Equal(Mathf.Abs(Mathf.Sin(Time.time * 2)), Play.Find<GUITexture>("TapToContinue").color.a, 3);
+		Application.LoadLevel("Menu");
+		Play.Wait(0.1f);
+		Assert.Equal(1, Play.Count("LoadingCheck"));
 	}
 }

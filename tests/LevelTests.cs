@@ -186,6 +186,10 @@ public class LevelTests
 		Assert.Equal(0f, GlobalSettings.scrollSpeed);
 		Assert.InRange(Play.PlayerHealth.currentHealth, 88f, 92f);
 		Assert.InRange(medium.GetComponent<HealthAndShield>().currentHealth, 18.9f, 19.1f);
+		medium.SendMessage("AddDamage", 20);
+		float health = Play.PlayerHealth.currentHealth;
+		Play.Wait(0.5f);
+		Assert.Equal(health, Play.PlayerHealth.currentHealth);
 	}
 
 	[Fact]
@@ -215,7 +219,7 @@ public class LevelTests
 		Assert.False(heli.GetComponentInChildren<TrailRenderer>().enabled);
 		heli.transform.position = new Vector3(15, 3, 0);
 		Play.Wait(0.2f);
-		Assert.Equal(1f, heli.GetComponent<Heli>().speedPercent);
+		Assert.Equal(0.5f, heli.GetComponent<Heli>().speedPercent);
 		Assert.True(heli.GetComponentInChildren<TrailRenderer>().enabled);
 
 		Play.Wait(2.5f);

@@ -145,8 +145,8 @@ public class MenuTests
 		Assert.True(tutorial.playerHere);
 		Assert.True(Active("TutorialPlayerIcon"));
 		Assert.Equal(24, tutorial.text.fontSize);
-		Play.Wait(2);
-		Assert.InRange(GameObject.Find("Needle").transform.rotation.eulerAngles.z, 20f, 70f);
+		Play.Wait(4);
+		Assert.InRange(GameObject.Find("Needle").transform.rotation.eulerAngles.z, 195f, 205f);
 
 		PlayerData.UnlockLevel(2);
 		Play.ClickText("Dublin");
