@@ -18,12 +18,11 @@ public class CameraShake: MonoBehaviour {
 	{
 		
 		
-		if(timeStamp == 0)
-			timeStamp = Time.deltaTime;
+		timeStamp = Time.deltaTime;
 		if(shake > 0)
 		{
 			transform.localPosition = originalPos + Random.insideUnitSphere * shakeAmount;
-			shake -= Time.deltaTime * decreaseFactor;
+			shake -= timeStamp * decreaseFactor;
 		}else
 		{
 			shake = 0;

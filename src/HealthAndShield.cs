@@ -66,7 +66,7 @@ public class HealthAndShield : MonoBehaviour {
 			currentShield=maxShield;
 		}
 	}
-	public void AddHealth(int amount){
+	public void AddHealth(float amount){
 		currentHealth  +=amount;
 		if(currentHealth > maxHealth){
 			currentHealth = maxHealth;

@@ -21,7 +21,7 @@ public class PowerLine : Building
 
         if (deathTriggered)
         {
-            playerTransform.gameObject.GetComponent<HealthAndShield>().AddHealth((int)healAmount);
+            playerTransform.gameObject.GetComponent<HealthAndShield>().AddHealth(healAmount);
 
         }
     }
