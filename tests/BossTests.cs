@@ -18,7 +18,7 @@ public class BossTests
 	public void DefendingBlocksTheBlowAndTheCounterPunchesTheBoss()
 	{
 		LoadBoss("Dublin");
-		HealthAndShield player = Play.Player.GetComponent<HealthAndShield>(), boss = GameObject.Find("Boss").GetComponent<HealthAndShield>();
+		HealthAndShield player = Play.PlayerHealth, boss = GameObject.Find("Boss").GetComponent<HealthAndShield>();
 		// The defend event comes at 4 s; the cooldown drawn then is shorter, and the blow still waits.
 		Play.Find<BossFight>("Boss").attackCooldown = 8;
 		Play.Wait(1.1f);

@@ -55,7 +55,7 @@ public class RuleTests
 	public void ShieldTakesDamageFirstAndRegrowsAfterItsWait()
 	{
 		Play.LoadEmptyLevel();
-		HealthAndShield health = Play.Player.GetComponent<HealthAndShield>();
+		HealthAndShield health = Play.PlayerHealth;
 		health.AddDamage(70);
 		Assert.Equal(0f, health.currentShield);
 		Assert.Equal(80f, health.currentHealth);
