@@ -27,7 +27,7 @@ public class LevelGenerator : MonoBehaviour {
 	void GenerateLevel(){
 		for(int i = 0; i<levelLength;i++){
 			// Example: levelLength 100 with distanceToChange 0.3 switches range at i 30.
-			float temp = (float)i/(float)levelLength;
+			float temp = (float)i/levelLength;
 
 			//check if we need to change level_gen difficulty
 

@@ -16,7 +16,7 @@ public class MainMenuButton : MonoBehaviour
     {
         if (guiTexture.HitTest(GestureHandler.gesturePosition))
         {
-            if ((Texture) hoverTexture != null)
+            if (hoverTexture != null)
                 guiTexture.texture = hoverTexture;
 
             if (GestureHandler.gestureState == GestureState.Completed)
@@ -27,7 +27,7 @@ public class MainMenuButton : MonoBehaviour
         }
         else
         {
-            if ((Texture)hoverTexture != null)
+            if (hoverTexture != null)
                 guiTexture.texture = originalTexture;
         }
     }
