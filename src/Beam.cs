@@ -38,14 +38,11 @@ public class Beam: MonoBehaviour
 
     protected virtual void Update() 
 	{
-		float beamDistance = Vector3.Distance(beamLauncher.position, beamEndPos);
-		
 		lineRenderer.SetPosition(0, beamLauncher.position);
 		lineRenderer.SetPosition(1, beamEndPos);
 	
 		Vector3 direction = beamEndPos - beamLauncher.position;
-		Vector2 beamToMouse = new Vector2(direction.x, direction.y);
-		Vector2 dir = beamToMouse.normalized;
+		Vector2 dir = new Vector2(direction.x, direction.y).normalized;
 
 		RaycastHit2D hit = Physics2D.Raycast(beamLauncher.position, dir, 100, layersToDetect);
 

@@ -9,8 +9,7 @@ public class JetFighter : MonoBehaviour {
     void Update()
     {
         //Move left
-        float finalSpeed = speedPercent;
-        transform.position += Vector3.left * finalSpeed * Time.deltaTime;
+        transform.position += Vector3.left * speedPercent * Time.deltaTime;
 
         //Play jet sound on screen (once)
         CheckOnScreen();

@@ -151,8 +151,7 @@ public class PlayerControl : MonoBehaviour {
 		
 		//Spawn the beam
 		if (playerState != PlayerState.Beaming) {
-			GameObject newBeam;
-			newBeam = Instantiate(beam, GameObject.Find(this.gameObject.name + "/PlayerBeamLauncher").transform.position, Quaternion.identity) as GameObject;
+			Instantiate(beam, GameObject.Find(this.gameObject.name + "/PlayerBeamLauncher").transform.position, Quaternion.identity);
 			actionTimer = 0;
 		}
 		

@@ -40,7 +40,6 @@ public class TutorialMissile : JetMissile {
 		
 		if (CheckDistanceFromGround()) {
 			Rect rect = new Rect(Screen.width * 0.5f, Screen.height * 0.5f, Screen.width * 0.25f, Screen.height * 0.25f);
-			Rect rect2 = new Rect(Screen.width * 0.5f, Screen.height * 0.75f, Screen.width * 0.25f, Screen.height * 0.25f);
 			GUI.Box(rect, string.Empty, style);
 		}
 	}
