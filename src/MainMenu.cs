@@ -69,10 +69,9 @@ public class MainMenu : MonoBehaviour
         buttonHeight = halfScreenH * 0.2f;
 
 		float buttonTop = halfScreenH * 0.25f - buttonHeight * 0.5f;
-		float buttonBot = halfScreenH * 0.25f - buttonHeight * 0.5f;
 		
         Rect yes = new Rect(halfScreenW * 0.1f, buttonTop, buttonWidth, buttonHeight);
-        Rect no = new Rect(halfScreenW * 0.6f, buttonBot, buttonWidth, buttonHeight);
+        Rect no = new Rect(halfScreenW * 0.6f, buttonTop, buttonWidth, buttonHeight);
 
         Rect areYouSure = new Rect(halfScreenW * 0.2f, halfScreenH * 0.05f, halfScreenW * 0.6f, halfScreenH * 0.1f);
 
@@ -92,55 +91,51 @@ public class MainMenu : MonoBehaviour
         float buttonWidth = halfScreenW * 0.3f;
         float buttonHeight = halfScreenH * 0.2f;		
 		
-        float creatorButtonTop = halfScreenH * 0.2f - buttonHeight * 0.5f;
-        float creatorButtonBot = halfScreenH * 0.2f - buttonHeight * 0.5f;
-        Rect creatorButtonTextTop = new Rect(halfScreenW * 0.2f, creatorButtonTop, buttonWidth, buttonHeight);
-        Rect creatorButtonTextBot = new Rect(halfScreenW * 0.6f, creatorButtonBot, buttonWidth, buttonHeight);
+        float ceoRowTop = halfScreenH * 0.2f - buttonHeight * 0.5f;
+        Rect ceoRole = new Rect(halfScreenW * 0.2f, ceoRowTop, buttonWidth, buttonHeight);
+        Rect ceoName = new Rect(halfScreenW * 0.6f, ceoRowTop, buttonWidth, buttonHeight);
 
-        GUI.Label(creatorButtonTextTop, "C.E.O");
-        GUI.Label(creatorButtonTextBot, "Jordan Hale");
-
-
-
-        float titleButtonTop = halfScreenH * 0.4f - buttonHeight * 0.5f;
-        float titleButtonBot = halfScreenH * 0.4f - buttonHeight * 0.5f;
-        Rect titleButtonTextTop = new Rect(halfScreenW * 0.2f, titleButtonTop, buttonWidth, buttonHeight);
-        Rect titleButtonTextBot = new Rect(halfScreenW * 0.6f, titleButtonBot, buttonWidth, buttonHeight);
-
-        GUI.Label(titleButtonTextTop, "C.T.O");
-        GUI.Label(titleButtonTextBot, "Sam Rivera");
+        GUI.Label(ceoRole, "C.E.O");
+        GUI.Label(ceoName, "Jordan Hale");
 
 
 
-        float ypositionButtonTop = halfScreenH * 0.6f - buttonHeight * 0.5f;
-        float ypositionButtonBot = halfScreenH * 0.6f - buttonHeight * 0.5f;
-        Rect ypositionButtonTextTop = new Rect(halfScreenW * 0.2f, ypositionButtonTop, buttonWidth, buttonHeight);
-        Rect ypositionButtonTextBot = new Rect(halfScreenW * 0.6f, ypositionButtonBot, buttonWidth, buttonHeight);
+        float ctoRowTop = halfScreenH * 0.4f - buttonHeight * 0.5f;
+        Rect ctoRole = new Rect(halfScreenW * 0.2f, ctoRowTop, buttonWidth, buttonHeight);
+        Rect ctoName = new Rect(halfScreenW * 0.6f, ctoRowTop, buttonWidth, buttonHeight);
 
-        GUI.Label(ypositionButtonTextTop, "Design & Graphics");
-        GUI.Label(ypositionButtonTextBot, "Taylor Brooks");
+        GUI.Label(ctoRole, "C.T.O");
+        GUI.Label(ctoName, "Sam Rivera");
 
 
-        float textureButtonTop = halfScreenH * 0.8f - buttonHeight * 0.5f;
-        float textureButtonBot = halfScreenH * 0.8f - buttonHeight * 0.5f;
-        Rect textureButtonTextTop = new Rect(halfScreenW * 0.2f, textureButtonTop, buttonWidth, buttonHeight);
-        Rect textureButtonTextBot = new Rect(halfScreenW * 0.6f, textureButtonBot, buttonWidth, buttonHeight);
 
-        GUI.Label(textureButtonTextTop, "Programmer");
-        GUI.Label(textureButtonTextBot, "Casey Reed");
+        float designRowTop = halfScreenH * 0.6f - buttonHeight * 0.5f;
+        Rect designRole = new Rect(halfScreenW * 0.2f, designRowTop, buttonWidth, buttonHeight);
+        Rect designName = new Rect(halfScreenW * 0.6f, designRowTop, buttonWidth, buttonHeight);
+
+        GUI.Label(designRole, "Design & Graphics");
+        GUI.Label(designName, "Taylor Brooks");
+
+
+        float programmerRowTop = halfScreenH * 0.8f - buttonHeight * 0.5f;
+        Rect programmerRole = new Rect(halfScreenW * 0.2f, programmerRowTop, buttonWidth, buttonHeight);
+        Rect programmerName = new Rect(halfScreenW * 0.6f, programmerRowTop, buttonWidth, buttonHeight);
+
+        GUI.Label(programmerRole, "Programmer");
+        GUI.Label(programmerName, "Casey Reed");
     }
 
     private void ShowCredits()
     {
         showingCredits = true;
 
-        Rect QuitWin = new Rect(windowLeft, windowTop, halfScreenW, halfScreenH);
+        Rect creditsWin = new Rect(windowLeft, windowTop, halfScreenW, halfScreenH);
 
-        GUI.Window(0, QuitWin, DisplayCreditsWin, GUIContent.none);
+        GUI.Window(0, creditsWin, DisplayCreditsWin, GUIContent.none);
 
-        Rect register = new Rect((halfScreenW + quitOffsetWidth), windowTop, Screen.width * 0.05f, Screen.height * 0.05f);
+        Rect closeButton = new Rect((halfScreenW + quitOffsetWidth), windowTop, Screen.width * 0.05f, Screen.height * 0.05f);
 
-        if (GUI.Button(register, "X"))
+        if (GUI.Button(closeButton, "X"))
         {
             showingCredits = false;
         }
@@ -153,10 +148,10 @@ public class MainMenu : MonoBehaviour
 
         GUI.Window(0, quitWin, DisplayQuitWin, GUIContent.none);
 
-        Rect register = new Rect(halfScreenW + quitOffsetWidth,
+        Rect closeButton = new Rect(halfScreenW + quitOffsetWidth,
                                           windowTop, Screen.width * 0.05f, Screen.height * 0.05f);
 
-        if (GUI.Button(register, "X"))
+        if (GUI.Button(closeButton, "X"))
         {
             quitting = false;
         }
