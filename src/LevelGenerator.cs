@@ -27,11 +27,11 @@ public class LevelGenerator : MonoBehaviour {
 	void GenerateLevel(){
 		for(int i = 0; i<levelLength;i++){
 			// Example: levelLength 100 with distanceToChange 0.3 switches range at i 30.
-			float temp = (float)i/levelLength;
+			float builtFraction = (float)i/levelLength;
 
 			//check if we need to change level_gen difficulty
 
-			if(temp >= data[currentData].distanceToChange && currentData <data.Length-1){
+			if(builtFraction >= data[currentData].distanceToChange && currentData <data.Length-1){
 				ChangeRange();
 			}
 

@@ -82,9 +82,9 @@ public class PlasmaBeam: Beam
 		{
 			playerTransform.gameObject.layer = LayerMask.NameToLayer("Default");
 			
-			Vector3 playAngleFromTurret = (playerTransform.position - beamLauncher.position);
-			playAngleFromTurret = playAngleFromTurret.normalized;
-			beamEndPos = beamLauncher.position + playAngleFromTurret * 50f;
+			Vector3 directionToPlayer = (playerTransform.position - beamLauncher.position);
+			directionToPlayer = directionToPlayer.normalized;
+			beamEndPos = beamLauncher.position + directionToPlayer * 50f;
 		}
 		else if (PlayerControl.playerState == PlayerState.Walking || PlayerControl.playerState == PlayerState.Running)
 		{

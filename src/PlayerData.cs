@@ -20,11 +20,11 @@ public class PlayerData : MonoBehaviour {
 	}
 
 	public static void SetLevelBestScore(int score){
-		string newString = Application.loadedLevelName+"Score";
-		int curScore = PlayerPrefs.GetInt(newString,0);
+		string key = Application.loadedLevelName+"Score";
+		int curScore = PlayerPrefs.GetInt(key,0);
 		// Only a higher score replaces the stored best.
 		if(curScore < score){
-			PlayerPrefs.SetInt(newString,score);
+			PlayerPrefs.SetInt(key,score);
 		}
 	}
 	public static int GetLevelBestScore(string levelName){
@@ -35,9 +35,9 @@ public class PlayerData : MonoBehaviour {
 		PlayerPrefs.SetInt("CurrentLevelScore",score);
 	}
 	public static int GetCurrentLevelScore(){
-		int temp =PlayerPrefs.GetInt("CurrentLevelScore");
+		int score =PlayerPrefs.GetInt("CurrentLevelScore");
 		PlayerPrefs.DeleteKey("CurrentLevelScore");
-		return temp;
+		return score;
 	}
 
 	public static void SetDamagePoints(int amount){
@@ -68,10 +68,10 @@ public class PlayerData : MonoBehaviour {
 		//otherwise level is locked
 		return false;
 	}
-	public static void UnlockLevel(int levelndex){
-		string newPref ="Level"+levelndex+"Lock";
-		if(PlayerPrefs.HasKey(newPref)){
-			PlayerPrefs.SetInt(newPref,1);
+	public static void UnlockLevel(int levelIndex){
+		string key ="Level"+levelIndex+"Lock";
+		if(PlayerPrefs.HasKey(key)){
+			PlayerPrefs.SetInt(key,1);
 		}
 	}
 	public static void SetUpLevels(){
@@ -96,9 +96,9 @@ public class PlayerData : MonoBehaviour {
 		PlayerPrefs.SetInt("Kills",kills);
 	}
 	public static int GetCurrentKills(){
-		int temp =PlayerPrefs.GetInt("Kills");
+		int kills =PlayerPrefs.GetInt("Kills");
 		ClearOne("Kills");
-		return temp;
+		return kills;
 	}
 
 	public static bool MusicOn(){

@@ -31,8 +31,8 @@ public class PlayerScore : MonoBehaviour {
 		points+=amount*multiplier;
 		// show multiplier
 		if(multiplier %5==0){
-			GameObject temp = Instantiate(multiplierIcon) as GameObject;
-			temp.GetComponent<MultiplierIcon>().text = "X"+multiplier.ToString();
+			GameObject icon = Instantiate(multiplierIcon) as GameObject;
+			icon.GetComponent<MultiplierIcon>().text = "X"+multiplier.ToString();
 		}
 	}
 

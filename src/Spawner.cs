@@ -23,22 +23,22 @@ public class Spawner : MonoBehaviour {
 
 	protected void SpawnObject(){
 
-		float tempScale=0;
-		Vector3 tempOffset = Vector3.zero;
+		float scale=0;
+		Vector3 offset = Vector3.zero;
 		float randVal = Random.Range(0.0f,1f);
 		// The top lane is higher, further back on z and smaller; the bottom lane is lower, nearer
 		// and larger.
 		if(randVal >0.5f){
 			// spawn on top half
-			tempScale = 0.45f;
-			tempOffset = new Vector3(0,0.5f,2);
+			scale = 0.45f;
+			offset = new Vector3(0,0.5f,2);
 		}else{
-			tempScale = 0.55f;
-			tempOffset = new Vector3(0,-0.5f,-2);
+			scale = 0.55f;
+			offset = new Vector3(0,-0.5f,-2);
 		}
-		GameObject temp =Instantiate(obj,transform.position+tempOffset,Quaternion.identity) as GameObject;
-		temp.transform.localScale = new Vector3(tempScale,tempScale,1);
-		objectsFromThisSpawner.Add(temp);
+		GameObject spawned =Instantiate(obj,transform.position+offset,Quaternion.identity) as GameObject;
+		spawned.transform.localScale = new Vector3(scale,scale,1);
+		objectsFromThisSpawner.Add(spawned);
 
 	}
 }
