@@ -34,7 +34,7 @@ public class EffectTests
 
 		Play.Load("Menu");
 		Application.LoadLevel("Credits");
-		Host.Step(Program.Frame);
+		GameObject.Find("LoadingCheck").SendMessage("Update");
 		Assert.NotNull(GameObject.Find("LoadingCheck/Loading"));
 		Host.Step(Program.Frame);
 		Assert.Null(GameObject.Find("LoadingCheck/Loading"));

@@ -158,8 +158,11 @@ public class MenuTests
 		Assert.False(Active("Compass"));
 		Assert.Equal(1, Play.Count("Roar(Clone)"));
 		Assert.Equal(FadeState.FadingOut, ScreenFader.fadeState);
-		Play.Wait(2);
+		for (int i = 0; i < 60 && !Application.isLoadingLevel; i++) Host.Step(Program.Frame);
+		Assert.True(Active("MapLoading"));
+		Host.Step(Program.Frame);
 		Assert.Equal("Dublin", Application.loadedLevelName);
+		Assert.False(Active("MapLoading"));
 	}
 
 	[Fact]

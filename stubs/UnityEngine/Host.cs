@@ -59,7 +59,7 @@ namespace UnityEngine
 
 		static float fixedTime;
 
-		// One frame of the given unscaled length.
+		// One frame of the given unscaled length; a level asked for before it loads first.
 		public static void Step(float seconds)
 		{
 			frame++;
@@ -67,6 +67,7 @@ namespace UnityEngine
 			Time.time += Time.deltaTime;
 			Time.realtimeSinceStartup += seconds;
 			float frameDelta = Time.deltaTime;
+			if (pendingLevel >= 0) LoadNow();
 			StartPending();
 			foreach (MonoBehaviour mb in Running())
 			{
@@ -101,7 +102,6 @@ namespace UnityEngine
 				destroys.Remove(d);
 				if (d.Key) DestroyNow(d.Key);
 			}
-			if (pendingLevel >= 0) LoadNow();
 			Input.Clear();
 		}
 
